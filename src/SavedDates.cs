@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+
+namespace Calendar
+{
+	[Serializable()]
+	public class SavedDates
+	{
+		/// <summary>
+		/// Keys are "yyyy-MM-dd" strings and values are note text.
+		/// </summary>
+		public static Hashtable dates;
+		public static String fileName = "dates.bin";
+		public static String filePath = "";
+		public static String dirPath = "";
+
+		public SavedDates()
+		{
+		}
+
+		public static void saveFile()
+		{
+			try
+			{
+				IFormatter formatter = new BinaryFormatter();
+				// This uses filePath as set by openFile. If openFile has not run, the empty path
+				// fails and the error is shown in a message box.
+				Stream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None);
+				formatter.Serialize(stream, dates);
+				stream.Close();
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show(e.Message, "Save Error",
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
+
+		public static void openFile()
+		{
+			try
+			{
+				filePath          = Path.Combine(dirPath, fileName);
+				// The table is reset before reading. A missing file, unreadable file or rejected
+				// type leaves an empty table, and the error is swallowed.
+				dates           = new Hashtable();
+				IFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new DatesBinder();
+				Stream stream = new FileStream(filePath,
+					FileMode.Open, FileAccess.Read, FileShare.Read);
+				dates =(Hashtable)formatter.Deserialize(stream);
+				stream.Close();
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		// Only the types a saved dates table consists of may be read back.
+		private sealed class DatesBinder : SerializationBinder
+		{
+			public override Type BindToType(String assemblyName, String typeName)
+			{
+				// Types are matched by full name only; the assembly name is ignored. Any other
+				// type aborts the whole read.
+				if(typeName == typeof(Hashtable).FullName)
+				{
+					return typeof(Hashtable);
+				}
+				if(typeName == typeof(String).FullName)
+				{
+					return typeof(String);
+				}
+				throw new SerializationException("Unexpected type in dates file: " + typeName);
+			}
+		}
+	}
+}
