@@ -22,6 +22,17 @@ namespace Calendar
 
 		public static void setupLocation()
 		{
+			// The folder is made under the user's application-data folder. Where it can't be
+			// made, the settings are not saved.
+			try
+			{
+				dirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appFolder);
+				Directory.CreateDirectory(dirPath);
+			}
+			catch (Exception)
+			{
+				disabled = true;
+			}
 		}
 
 		public static void save()
