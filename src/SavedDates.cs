@@ -50,10 +50,12 @@ namespace Calendar
 				dates           = new Hashtable();
 				IFormatter formatter = new BinaryFormatter();
 				formatter.Binder = new DatesBinder();
-				Stream stream = new FileStream(filePath,
-					FileMode.Open, FileAccess.Read, FileShare.Read);
-				dates =(Hashtable)formatter.Deserialize(stream);
-				stream.Close();
+				// The file is let go even when the read fails, so that it can be written again.
+				using(Stream stream = new FileStream(filePath,
+					FileMode.Open, FileAccess.Read, FileShare.Read))
+				{
+					dates =(Hashtable)formatter.Deserialize(stream);
+				}
 			}
 			catch (Exception)
 			{

@@ -66,11 +66,13 @@ namespace Calendar
 				{
 					IFormatter formatter = new BinaryFormatter();
 					formatter.Binder = new SettingsBinder();
-					Stream stream = new FileStream(filePath,
-						FileMode.Open, FileAccess.Read, FileShare.Read);
-					// success becomes true only when the file existed and deserialized completely.
-					settings = (Settings)formatter.Deserialize(stream);
-					stream.Close();
+					// The file is let go even when the read fails, so that it can be written again.
+					using(Stream stream = new FileStream(filePath,
+						FileMode.Open, FileAccess.Read, FileShare.Read))
+					{
+						// success becomes true only when the file existed and deserialized completely.
+						settings = (Settings)formatter.Deserialize(stream);
+					}
 					success = true;
 				}
 			}
