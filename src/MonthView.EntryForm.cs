@@ -13,6 +13,7 @@ namespace Calendar
 		private System.Windows.Forms.Form entryForm;
 		private System.Windows.Forms.TextBox entryTextBox;
 		private MonthDayEntry editedDayBox;
+		private DateTime editedDate;
 
 		/// <summary>
 		/// Each edit gets a new editor, so that a Deactivate that a window manager sends late to the
@@ -53,7 +54,8 @@ namespace Calendar
 			}
 			loadEntryForm();
 			editedDayBox = entry;
-			entryTextBox.Text = (String)SavedDates.dates[entry.getDate().ToString("yyyy-MM-dd")];
+			editedDate = entry.getDate();
+			entryTextBox.Text = (String)SavedDates.dates[editedDate.ToString("yyyy-MM-dd")];
 			entryTextBox.BackColor = entry.BackColor;
 			entryTextBox.ForeColor = SettingsManager.settings.colorTextNote;
 			if(SettingsManager.settings.fontText != null)
@@ -79,8 +81,13 @@ namespace Calendar
 			{
 				String text = entryTextBox.Text;
 				entryForm.Close();
-				dayEntryUpdated(text, entry.getDate().ToString("yyyy-MM-dd"));
-				entry.setText(text);
+				// The month may have moved on before the editor lost focus: the note stays with its
+				// own day, and the cell shows it only while it still holds that day.
+				dayEntryUpdated(text, editedDate.ToString("yyyy-MM-dd"));
+				if(!entry.isBlank && entry.getDate() == editedDate)
+				{
+					entry.setText(text);
+				}
 			}
 		}
 

@@ -74,6 +74,24 @@ namespace Calendar.Tests
 		}
 
 		[Fact]
+		public void A_note_stays_with_its_day_when_the_month_moves_before_the_editor_closes()
+		{
+			using(App app = new App())
+			{
+				app.start();
+				SelectedDate.setDate(new DateTime(2026, 12, 14));
+				MonthDayEntry cell = app.cell(16);
+				app.clickDay(cell, MouseButtons.Left);
+				app.editor.Text = "abc";
+				app.navigatorPart<Button>("buttonNext").PerformClick();
+				app.view.closeEntryForm();
+				Assert.Equal("abc", SavedDates.dates["2026-12-16"]);
+				Assert.False(SavedDates.dates.ContainsKey(cell.getDate().ToString("yyyy-MM-dd")));
+				Assert.Equal("", App.note(cell));
+			}
+		}
+
+		[Fact]
 		public void ColorUtil_converts_on_the_240_scale_and_clamps_brightness()
 		{
 			Assert.Equal(new int[] { 0, 240, 120 }, ColorUtil.RGBtoHSB(Color.FromArgb(255, 0, 0)));
