@@ -27,8 +27,8 @@ namespace Calendar
 			try
 			{
 				IFormatter formatter = new BinaryFormatter();
-				// This uses filePath as set by openFile. If openFile has not run, the empty path
-				// fails and the error is shown in a message box.
+				// This uses filePath as set by openFile. If openFile has not run, or could not keep
+				// an unreadable file aside, the empty path fails and the error is shown in a message box.
 				Stream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None);
 				formatter.Serialize(stream, dates);
 				stream.Close();
@@ -46,7 +46,7 @@ namespace Calendar
 			{
 				filePath          = Path.Combine(dirPath, fileName);
 				// The table is reset before reading. A missing file, unreadable file or rejected
-				// type leaves an empty table, and the error is swallowed.
+				// type leaves an empty table.
 				dates           = new Hashtable();
 				IFormatter formatter = new BinaryFormatter();
 				formatter.Binder = new DatesBinder();
@@ -59,6 +59,19 @@ namespace Calendar
 			}
 			catch (Exception)
 			{
+				// A file that is there but cannot be read is copied aside first, so that the next
+				// save does not overwrite its notes; if even that fails, saving is refused.
+				try
+				{
+					if(File.Exists(filePath))
+					{
+						File.Copy(filePath, filePath + ".bad", true);
+					}
+				}
+				catch (Exception)
+				{
+					filePath = "";
+				}
 			}
 		}
 

@@ -36,9 +36,15 @@ namespace Calendar.Tests
 				Hashtable foreign = new Hashtable();
 				foreign["2026-12-03"] = new ArrayList();
 				write(Path.Combine(app.dir, "dates.bin"), foreign);
+				byte[] refused = File.ReadAllBytes(Path.Combine(app.dir, "dates.bin"));
 				app.start();
 				Assert.Empty(SavedDates.dates);
 				Assert.Equal(DateTime.Now.ToString("MMMM yyyy"), app.monthLabel);
+				// A note saved after the refusal leaves the refused file's notes aside.
+				app.clickDay(app.cell(3), MouseButtons.Left);
+				app.editor.Text = "new";
+				app.view.closeEntryForm();
+				Assert.Equal(refused, File.ReadAllBytes(Path.Combine(app.dir, "dates.bin.bad")));
 			}
 		}
 
