@@ -54,8 +54,7 @@ namespace Calendar
         /// </summary>
         private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-            String p = "http://www.vendor.example";
-            Process.Start(p);
+            Process.Start("http://www.vendor.example");
         }
 		#endregion
 	}

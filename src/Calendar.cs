@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Win32;
 
 
 namespace Calendar
@@ -311,14 +310,13 @@ namespace Calendar
         {
             // The current six colours fill the dialog's custom-colour slots so the user can copy
             // one swatch's colour onto another.
-            int i = ColorToColorRef(colorBoxMainBack.getColor());
-            int j = ColorToColorRef(colorBoxDayBoxes.getColor());
-            int k = ColorToColorRef(colorBoxEmptyBoxes.getColor());
-            int l = ColorToColorRef(colorBoxHighlight.getColor());
-            int m = ColorToColorRef(colorBoxCalendarText.getColor());
-            int n = ColorToColorRef(colorBoxNoteText.getColor());
-
-            colorDialog.CustomColors = new int[] { i, j, k, l, m, n };
+            colorDialog.CustomColors = new int[] {
+                ColorToColorRef(colorBoxMainBack.getColor()),
+                ColorToColorRef(colorBoxDayBoxes.getColor()),
+                ColorToColorRef(colorBoxEmptyBoxes.getColor()),
+                ColorToColorRef(colorBoxHighlight.getColor()),
+                ColorToColorRef(colorBoxCalendarText.getColor()),
+                ColorToColorRef(colorBoxNoteText.getColor()) };
             colorDialog.FullOpen = true;
 
             colorDialog.Color = ((PaletteSquare)sender).getColor();
@@ -484,9 +482,7 @@ namespace Calendar
 
             if (brightness <= 40) hsb[2] = brightness + 40;
 
-            Color retVal = HSBtoRGB(hsb[0], hsb[1], hsb[2]);
-
-            return retVal;
+            return HSBtoRGB(hsb[0], hsb[1], hsb[2]);
         }
 
         /// <summary>
@@ -518,8 +514,7 @@ namespace Calendar
                 g = (HueToRGB(temp1, temp2, hue) * MAXRGB + MAXHSB / 2) / MAXHSB;
                 b = (HueToRGB(temp1, temp2, hue - MAXHSB / 3) * MAXRGB + MAXHSB / 2) / MAXHSB;
             }
-            Color rColor = Color.FromArgb(r, g, b);
-            return rColor;
+            return Color.FromArgb(r, g, b);
         }
 
         /// <summary>

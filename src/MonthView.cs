@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 
-using Calendar;
-
 namespace Calendar
 {
 	public partial class MonthView : System.Windows.Forms.UserControl
@@ -144,10 +142,10 @@ namespace Calendar
 
 		public void sizeToFit()
 		{
-			double wdb =(double)this.Width/7.0;
+			double wdb = this.Width/7.0;
 			// The top 20 pixels hold the weekday labels. For example, a 408 by 200 control gives
 			// 58 by 30 cells, spaced 59 and 31 pixels apart.
-			double hdb = (double)(this.Height-topOffset)/6.0;
+			double hdb = (this.Height-topOffset)/6.0;
 			dayBoxSize.Width = (int)Math.Floor(wdb);
 			dayBoxSize.Height = (int)Math.Floor(hdb);
 
